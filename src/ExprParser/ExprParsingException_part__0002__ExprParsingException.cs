@@ -1,0 +1,147 @@
+using System;
+
+using  i32 = System.Int32;
+using  R = System.Double;
+using  i8 = System.SByte;
+using  i64 = System.Int64;
+using  u64 = System.UInt64;
+using  i16 = System.Int16;
+using  u32 = System.UInt32;
+using  u8 = System.Byte;
+using  u16 = System.UInt16;
+using  R8 = System.Double;
+using  R4 = System.Single;
+
+namespace ExprParser
+{
+	public partial class CorrespondingCharNotFoundException : ExprParsingException
+	{
+		/// <summary>
+		/// Holds no state; the parameterless constructor calls it so every exception type follows
+		/// the same init pattern.
+		/// </summary>
+		public void InitCorrespondingCharState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; ExtraInfo still comes from the base constructor.
+        /// </summary>
+        protected internal CorrespondingCharNotFoundException()
+        {
+            InitCorrespondingCharState();
+        }
+        static CorrespondingCharNotFoundException()
+        {
+        }
+    }
+	
+	
+	public partial class InvalidCharException : ExprParsingException
+	{
+		public void InitInvalidCharState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; only the base ExtraInfo dictionary is created.
+        /// </summary>
+        protected internal InvalidCharException()
+        {
+            InitInvalidCharState();
+        }
+        static InvalidCharException()
+        {
+        }
+    }
+	
+	public partial class ExtraCharsException : ExprParsingException
+	{
+		public void InitExtraCharsState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; only the base ExtraInfo dictionary is created.
+        /// </summary>
+        protected internal ExtraCharsException()
+        {
+            InitExtraCharsState();
+        }
+        static ExtraCharsException()
+        {
+        }
+    }
+	
+	public partial class EmptyExprException : ExprParsingException
+	{
+		public void InitEmptyExprState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; only the base ExtraInfo dictionary is created.
+        /// </summary>
+        protected internal EmptyExprException()
+        {
+            InitEmptyExprState();
+        }
+        static EmptyExprException()
+        {
+        }
+    }
+	
+	public partial class CanNotParseException : ExprParsingException
+	{
+		public void InitCanNotParseState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; only the base ExtraInfo dictionary is created.
+        /// </summary>
+        protected internal CanNotParseException()
+        {
+            InitCanNotParseState();
+        }
+        static CanNotParseException()
+        {
+        }
+    }
+	
+	public partial class InvalidUseOfStrCut : ExprParsingException
+	{
+		public void InitInvalidStrCutState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; only the base ExtraInfo dictionary is created.
+        /// </summary>
+        protected internal InvalidUseOfStrCut()
+        {
+            InitInvalidStrCutState();
+        }
+        static InvalidUseOfStrCut()
+        {
+        }
+    }
+	
+	public partial class InvalidVarException : ExprParsingException
+	{
+		public void InitInvalidVarState()
+		{
+        }
+        
+        /// <summary>
+        /// Sets no message or Sender; only the base ExtraInfo dictionary is created.
+        /// </summary>
+        protected internal InvalidVarException()
+        {
+            InitInvalidVarState();
+        }
+        static InvalidVarException()
+        {
+        }
+    }
+}

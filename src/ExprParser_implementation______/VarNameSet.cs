@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+
+namespace ExprParser_implementation______
+{
+	/// <summary>
+	/// Holds the sets of string and numeric variable names; lookups are case-sensitive unless the
+	/// sets were built with another comparer.
+	/// </summary>
+	public class VarNameSet
+{
+  public HashSet<string> StringVarNames;
+  public HashSet<string> NumVarNames;
+  public void Init()
+  {
+  }
+
+  public VarNameSet(HashSet<string> _svn, HashSet<string> _nvn)
+  {
+    this.Init();
+    this.StringVarNames = _svn;
+    this.NumVarNames = _nvn;
+  }
+
+  public bool HasStringVar(string a)
+  {
+    string b = a;
+    return this.StringVarNames.Contains(b);
+  }
+
+  public bool HasNumVar(string a)
+  {
+    string b = a;
+    return this.NumVarNames.Contains(b);
+  }
+
+  protected internal VarNameSet()
+  {
+    this.Init();
+  }
+}
+}
