@@ -52,6 +52,69 @@ namespace ExprParser
 		}
 	}
 
+	public partial class UnknownFunctionNameException
+	{
+		public UnknownFunctionNameException(object Sender, string name)
+			: base(Sender, $"there is no function {name}", new KeyValuePair<string, object>("Name", name))
+		{
+			InitUnknownFunctionState();
+		}
+	}
+
+	public partial class CannotSubStringExprException
+	{
+		public CannotSubStringExprException(object Sender)
+			: base(Sender, "a string can not be subtracted")
+		{
+			InitSubStringState();
+		}
+	}
+
+	public partial class CannotDivStringExprException
+	{
+		public CannotDivStringExprException(object Sender)
+			: base(Sender, "a string can not be divided")
+		{
+			InitDivStringState();
+		}
+	}
+
+	public partial class CannotMltALotStringsException
+	{
+		public CannotMltALotStringsException(object Sender)
+			: base(Sender, "a string can not be multiplied by a string")
+		{
+			InitMultiStringState();
+		}
+	}
+
+	public partial class CannotPowStringException
+	{
+		public CannotPowStringException(object Sender)
+			: base(Sender, "a string can not be raised or be a power")
+		{
+			InitPowStringState();
+		}
+	}
+
+	public partial class TooBigStringException
+	{
+		public TooBigStringException(object Sender, BigInteger length)
+			: base(Sender, $"a string of {length} chars is too big", new KeyValuePair<string, object>("Length", length))
+		{
+			InitTooBigStringState();
+		}
+	}
+
+	public partial class CanNotMltNegStringException
+	{
+		public CanNotMltNegStringException(object Sender, BigInteger count)
+			: base(Sender, $"a string can not be repeated {count} times", new KeyValuePair<string, object>("Count", count))
+		{
+			InitNegMultiStringState();
+		}
+	}
+
 	public partial class InvalidExprTException
 	{
 		public InvalidExprTException(byte t1, byte t2)

@@ -124,6 +124,13 @@ namespace ExprParser
 			foreach (var e in a) e.Save(bw);
 		}
 
+		protected static void SaveVar(BinaryWriter bw, TypeCode kind, int id)
+		{
+			bw.Write((byte)SpecFuncId.Var);
+			bw.Write((byte)kind);
+			bw.Write(id);
+		}
+
 		protected static OptExprBase[] LoadAll(BinaryReader br, double[] nvn, string[] svn, object[] ovn)
 		{
 			var a = new OptExprBase[br.ReadInt32()];
@@ -159,6 +166,22 @@ namespace ExprParser
 						case OptFunc.CutStr: return new OptFunc_CutStr(br, nvn, svn, ovn);
 					}
 					throw new InvalidFuncTException(t2);
+				case SpecFuncId.Var:
+					switch ((TypeCode)t2)
+					{
+						case TypeCode.Double: return new OptNVarExpr(br.ReadInt32(), nvn);
+						case TypeCode.String: return new OptSVarExpr(br.ReadInt32(), svn);
+						case TypeCode.Object: return new OptOVarExpr(br.ReadInt32(), ovn);
+					}
+					break;
+				case SpecFuncId.Operator:
+					switch ((ArithOp)t2)
+					{
+						case ArithOp.plus: return new OptPlusExpr(LoadAll(br, nvn, svn, ovn), LoadAll(br, nvn, svn, ovn));
+						case ArithOp.mlt: return new OptMltExpr(LoadAll(br, nvn, svn, ovn), LoadAll(br, nvn, svn, ovn));
+						case ArithOp.pow: return new OptPowExpr(LoadAll(br, nvn, svn, ovn));
+					}
+					break;
 			}
 			throw new InvalidExprTException(t1, t2);
 		}

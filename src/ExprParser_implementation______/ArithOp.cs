@@ -10,7 +10,7 @@ namespace ExprParser_implementation______
 	/// The first type byte that Save writes for a node. The second byte is the OptFunc of a
 	/// function, the System.TypeCode of a literal or variable, and the ArithOp of an operator.
 	/// </summary>
-	public enum SpecFuncId : byte { Literal, OptFunc }
+	public enum SpecFuncId : byte { Literal, OptFunc, Var, Operator }
 
 	public enum OptFunc : byte { Length, Num, KeyCode, DeflyNum, Str, CutStr }
 }
