@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using ExprParser_implementation______;
 
@@ -117,6 +118,52 @@ namespace ExprParser
 			NumVars = n_vals;
 			StrVars = s_vals;
 			ObjVars = o_vals;
+			return res;
+		}
+
+		/// <summary>
+		/// Types each variable by the names in nvn and svn, the others staying object variables,
+		/// then optimizes Main.
+		/// </summary>
+		public void Optimize(HashSet<string> nvn, HashSet<string> svn)
+		{
+			var names = new VarNameSet(svn, nvn);
+			SetMainCalc((OptExprBase)RetypeVars(GetMain(), names.HasNumVar, names.HasStringVar, n => true).Optimize());
+		}
+
+		/// <summary>
+		/// Like Optimize, but a variable named in none of the sets becomes the null literal.
+		/// </summary>
+		public void FinalOptimize(HashSet<string> nvn, HashSet<string> svn, HashSet<string> ovn)
+		{
+			var names = new TypedVarNameSet(svn, ovn, nvn);
+			SetMainCalc((OptExprBase)RetypeVars(GetMain(), names.HasNumVar, names.HasStringVar, names.HasObjVar).Optimize());
+		}
+
+		/// <summary>
+		/// Writes the names of the number, string and object variables, then Main.
+		/// </summary>
+		public void Save(BinaryWriter bw)
+		{
+			foreach (var names in new[] { NumVarNames, StrVarNames, ObjVarNames })
+			{
+				bw.Write(names.Length);
+				foreach (var name in names) bw.Write(name);
+			}
+			GetMain().Save(bw);
+		}
+
+		public static OptExprWrapper Load(BinaryReader br)
+		{
+			var res = new OptOExprWrapper();
+			Func<string[]> read_names = () => Enumerable.Range(0, br.ReadInt32()).Select(i => br.ReadString()).ToArray();
+			res.NumVarNames = read_names();
+			res.StrVarNames = read_names();
+			res.ObjVarNames = read_names();
+			res.NumVars = new double[res.NumVarNames.Length];
+			res.StrVars = new string[res.StrVarNames.Length];
+			res.ObjVars = new object[res.ObjVarNames.Length];
+			res.SetMainCalc(OptExprBase.Load(br, res.NumVars, res.StrVars, res.ObjVars));
 			return res;
 		}
 

@@ -82,6 +82,8 @@ namespace ExprParser_implementation______
         : base(br, "DeflyNum", nvn, svn, ovn)
         {
             InitDeflyNum();
+            // A loaded function takes the default handler, as copies do.
+            this.OnNotNumber = DefaultIfNot;
         }
         
         public OptFunc_DeflyNum(OptExprBase[] par,Action ifnot)
