@@ -115,6 +115,15 @@ namespace ExprParser
 		}
 	}
 
+	public partial class UndefinedKeyNameException
+	{
+		public UndefinedKeyNameException(object Sender, string key)
+			: base(Sender, $"there is no key {key}", new KeyValuePair<string, object>("Key", key))
+		{
+			InitUndefinedKeyState();
+		}
+	}
+
 	public partial class InvalidExprTException
 	{
 		public InvalidExprTException(byte t1, byte t2)

@@ -45,9 +45,9 @@ namespace ExprParser_implementation______
             
             res=ObjToStr(par[0].GetRes());
             
-            // Both bounds must lie between 1 and Length-1 inclusive; the Substring call is then
+            // Both bounds must lie between 0 and Length-1 inclusive, as the Substring call is
             // zero-based, so for "abcdef" with 1 and 3 the result is "bcd".
-            if(l <= 0 || r <= 0)
+            if(l < 0 || r < 0)
             	throw new CutOutOfRangeException(this, res, l, r);
             if(l >= res.Length || r >= res.Length)
             	throw new CutOutOfRangeException(this, res, l, r);
@@ -67,9 +67,10 @@ namespace ExprParser_implementation______
         /// <summary>Coroutine variant</summary>
         public override IEnumerable<Action> GetCalc()
         {
-            // Only the text argument's steps are yielded here; the two bound arguments are read
-            // directly in Calc.
-            yield return ChangeOp(par[0].GetCalc());
+            // The steps of the text and of both bounds are yielded, so all three are calculated
+            // before Calc reads them.
+            foreach(var step in GetBaseCalc())
+            	yield return step;
             yield return Calc;
         }
         

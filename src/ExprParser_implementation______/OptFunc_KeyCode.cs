@@ -80,13 +80,16 @@ namespace ExprParser_implementation______
 				// a..z, to upper
 				else if(ch >= 'a' && ch <= 'z')
 					res=(uint)(o_c[0]-32);
+				else if(lang_spec_keys.TryGetValue(PABCSystem_implementation______.PABCSystem_implementation______.ToLower(o_c[0]), out var code))
+					res=code;
 				else
-					res=(uint)lang_spec_keys[PABCSystem_implementation______.PABCSystem_implementation______.ToLower(o_c[0])];
+					throw new UndefinedKeyNameException(this,o_c);
             }
             else
             {
-            	// A name absent from the table throws KeyNotFoundException.
-            	res=(uint)named_keys[o_c.ToLower()];
+            	// A name absent from the table throws UndefinedKeyNameException.
+            	if(named_keys.TryGetValue(o_c.ToLower(), out var code)) res=code;
+            	else throw new UndefinedKeyNameException(this,o_c);
             }
         }
         

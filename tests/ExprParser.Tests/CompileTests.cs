@@ -14,6 +14,7 @@ namespace ExprParser.Tests
 			Assert.Equal(4.0, Calc("x*2^2/4+length(s)-1", 3, "ab"));
 			Assert.Equal("ab3!", Calc("s+x+\"!\"", 3, "ab"));
 			Assert.Equal("cd", Calc("(s+\"cdef\")[2..3]", 0, "ab"));
+			Assert.Equal("bcd", Calc("s[x..x+2]", 1, "abcdef"));
 		}
 
 		[Fact]

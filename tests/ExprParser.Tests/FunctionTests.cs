@@ -55,6 +55,17 @@ namespace ExprParser.Tests
 			Assert.Throws<CannotConvertToIntException>(() => Run(new OptFunc_CutStr(Par("abc", double.NaN, 1.0))));
 			Assert.Throws<CutOutOfRangeException>(() => Run(new OptFunc_CutStr(Par("abc", 1.0, 3.0))));
 			Assert.Equal("bc", Run(new OptFunc_CutStr(Par("abc", 2.4, 0.6))));
+			Assert.Equal("abc", Run(new OptFunc_CutStr(Par("abcdef", 0.0, 2.0))));
+		}
+
+		[Fact]
+		public void GivesKeyCodes()
+		{
+			var keys = new object[] { "a", 65.0, "A", 65.0, "7", 55.0, "й", 81.0, "Ж", 186.0, "sHIFT", 16.0, "backspace", 8.0 };
+			for (int i = 0; i < keys.Length; i += 2)
+				Assert.Equal(keys[i + 1], Run(new OptFunc_KeyCode(Par(keys[i]))));
+			Assert.Equal("Meta", Assert.Throws<UndefinedKeyNameException>(() => Run(new OptFunc_KeyCode(Par("Meta")))).ExtraInfo["Key"]);
+			Assert.Throws<UndefinedKeyNameException>(() => Run(new OptFunc_KeyCode(Par("%"))));
 		}
 
 		[Fact]
