@@ -124,6 +124,16 @@ namespace ExprParser
 			foreach (var e in a) e.Save(bw);
 		}
 
+		/// <summary>
+		/// Writes an operator's type bytes, then each list of operands.
+		/// </summary>
+		protected static void SaveOp(BinaryWriter bw, ArithOp op, params OptExprBase[][] operands)
+		{
+			bw.Write((byte)SpecFuncId.Operator);
+			bw.Write((byte)op);
+			foreach (var a in operands) SaveAll(bw, a);
+		}
+
 		protected static void SaveVar(BinaryWriter bw, TypeCode kind, int id)
 		{
 			bw.Write((byte)SpecFuncId.Var);

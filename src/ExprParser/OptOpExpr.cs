@@ -29,13 +29,6 @@ namespace ExprParser
 
 		protected IEnumerable<OptExprBase> Strings() => Positive.Concat(Negative).Where(p => p.GetRes() is string);
 
-		protected void SaveOp(BinaryWriter bw, ArithOp op)
-		{
-			bw.Write((byte)SpecFuncId.Operator);
-			bw.Write((byte)op);
-			SaveAll(bw, Positive);
-			SaveAll(bw, Negative);
-		}
 	}
 
 	/// <summary>
@@ -60,7 +53,7 @@ namespace ExprParser
 
 		public override OptExprBase MapChildren(Func<OptExprBase, OptExprBase> f) => new OptPlusExpr(Positive.Select(f).ToArray(), Negative.Select(f).ToArray());
 
-		public override void Save(BinaryWriter bw) => SaveOp(bw, ArithOp.plus);
+		public override void Save(BinaryWriter bw) => SaveOp(bw, ArithOp.plus, Positive, Negative);
 	}
 
 	/// <summary>
@@ -94,7 +87,7 @@ namespace ExprParser
 
 		public override OptExprBase MapChildren(Func<OptExprBase, OptExprBase> f) => new OptMltExpr(Positive.Select(f).ToArray(), Negative.Select(f).ToArray());
 
-		public override void Save(BinaryWriter bw) => SaveOp(bw, ArithOp.mlt);
+		public override void Save(BinaryWriter bw) => SaveOp(bw, ArithOp.mlt, Positive, Negative);
 	}
 
 	/// <summary>
@@ -121,11 +114,6 @@ namespace ExprParser
 
 		public override OptExprBase MapChildren(Func<OptExprBase, OptExprBase> f) => new OptPowExpr(Positive.Select(f).ToArray());
 
-		public override void Save(BinaryWriter bw)
-		{
-			bw.Write((byte)SpecFuncId.Operator);
-			bw.Write((byte)ArithOp.pow);
-			SaveAll(bw, Positive);
-		}
+		public override void Save(BinaryWriter bw) => SaveOp(bw, ArithOp.pow, Positive);
 	}
 }
