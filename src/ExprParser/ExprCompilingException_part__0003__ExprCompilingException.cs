@@ -401,9 +401,10 @@ namespace ExprParser
 		/// </summary>
 		public static ExprContextArea Combine(string debug_name, params ExprContextArea[] a)
 		{
-			var sas_ = a.SelectMany(SimpleExprContextArea.GetAllSimpleAreas).ToList();
-			// Names are cleared first so that the merges below join no stale names; debug_name
-			// then names the whole result.
+			var sas_ = a.SelectMany(SimpleExprContextArea.GetAllSimpleAreas).Select(x => new SimpleExprContextArea(x.StartPos, x.EndPos, x.debug_name)).ToList();
+			// The areas are copies, so the caller's own keep their names; the copies' names are
+			// cleared first so that the merges below join no stale names; debug_name then names
+			// the whole result.
 			sas_.ForEach(ClearDebugName);
 			// Each call merges at most one pair, and every success shrinks the list, so the loop
 			// always ends.

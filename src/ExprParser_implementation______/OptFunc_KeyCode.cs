@@ -23,7 +23,7 @@ namespace ExprParser_implementation______
             // Each non-empty line is "key=code"; a one-character key goes to the lowercased char
             // table, a longer key to the lowercased name table. A repeated key in either table
             // throws from Add, and a line without "=" fails on the missing part.
-            var sr = new StreamReader(PABCSystem.PABCSystem.GetResourceStream(fname));
+            using(var sr = new StreamReader(PABCSystem.PABCSystem.GetResourceStream(fname)))
         	while(!sr.EndOfStream)
         	{
         		var line = sr.ReadLine();
