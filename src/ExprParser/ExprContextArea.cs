@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ExprParser
 {
@@ -12,4 +13,187 @@ namespace ExprParser
 
 		public abstract IList<ExprContextArea> GetSubAreas();
 	}
+
+	/// <summary>
+	/// One contiguous range of source positions; both ends are inclusive and the constructor keeps
+	/// StartPos &lt;= EndPos.
+	/// </summary>
+	public sealed class SimpleExprContextArea : ExprContextArea
+	{
+		public int StartPos, EndPos;
+		public void InitSimpleArea()
+		{
+        }
+        
+		/// <summary>
+		/// A simple area is its own only sub-area, which lets the recursion in GetAllSimpleAreas
+		/// stop here.
+		/// </summary>
+		public override IList<ExprContextArea> GetSubAreas()=>new ExprContextArea[] { this };
+		
+		/// <summary>
+		/// Flattens an area tree depth-first into its simple leaves, keeping the order of the
+		/// sub-areas.
+		/// </summary>
+		public static IEnumerable<SimpleExprContextArea> GetAllSimpleAreas(ExprContextArea a) => a.GetSubAreas().SelectMany(x => x is SimpleExprContextArea ? new ExprContextArea[] { x }.Cast<SimpleExprContextArea>() : GetAllSimpleAreas(x));
+		
+		/// <summary>
+		/// Merges a2 into a1 when they overlap or touch; on success a1 is replaced by a new object
+		/// and the original is left unchanged.
+		/// </summary>
+		public static bool TryCombine(ref SimpleExprContextArea a1, SimpleExprContextArea a2)
+        {
+            // The -1/+1 widening also merges adjacent ranges: 3..5 and 6..8 combine into 3..8,
+            // while 3..5 and 7..8 stay apart.
+            var a = (a1.StartPos >= a2.StartPos - 1 && a1.StartPos <= a2.EndPos + 1)
+                || (a1.EndPos >= a2.StartPos - 1 && a1.EndPos <= a2.EndPos + 1)
+                || (a2.StartPos >= a1.StartPos - 1 && a2.StartPos <= a1.EndPos + 1);
+            if (a)
+			{
+                // Only non-empty names are joined, so "a" and "" give "a" and not "a+".
+                a1 = new SimpleExprContextArea(PABCSystem.PABCSystem.Min(a1.StartPos, a2.StartPos), PABCSystem.PABCSystem.Max(a1.EndPos, a2.EndPos), PABCSystem_implementation______.PABCSystem_implementation______.JoinIntoString(new string[2] { a1.debug_name, a2.debug_name }.Where(IsNonEmptyName), "+"));
+			}
+			return a;
+        }
+
+        public  SimpleExprContextArea(int p1, int p2, string debug_name = "")
+        {
+            InitSimpleArea();
+            this.StartPos = p1;
+            this.EndPos = p2;
+            this.debug_name = debug_name;
+			// Fields are assigned before the check so the exception can report the rejected area.
+			if (p2 < p1)
+				throw new UnexpectedExprContextDataException(this);
+        }
+        protected internal SimpleExprContextArea()
+        {
+            InitSimpleArea();
+        }
+
+        /// <summary>
+        /// Same result as GetAllSimpleAreas, but a simple area is returned directly without calling
+        /// GetSubAreas.
+        /// </summary>
+        protected internal static IEnumerable<SimpleExprContextArea> CollectSimpleAreas(ExprContextArea a)
+        {
+            ExprContextArea b = a;
+            if ((b) is SimpleExprContextArea)
+            {
+                return new ExprContextArea[] { b }.Cast<SimpleExprContextArea>();
+            }
+            else return GetAllSimpleAreas(b);
+        }
+
+        protected internal static bool IsNonEmptyName(string a)
+        {
+            string b = a;
+            return b != "";
+        }
+
+    }
+	
+	/// <summary>
+	/// Holds several disjoint simple areas; Combine builds one only when merging leaves more than
+	/// one range.
+	/// </summary>
+	public sealed class ComplexExprContextArea : ExprContextArea
+	{
+		public IList<ExprContextArea> SubAreas;
+		public void InitComplexArea()
+		{
+        }
+        
+		public override IList<ExprContextArea> GetSubAreas() => SubAreas;
+		
+		/// <summary>
+		/// Flattens every argument to simple ranges, merges them until none touch, and returns a
+		/// single simple area when just one is left.
+		/// </summary>
+		public static ExprContextArea Combine(string debug_name, params ExprContextArea[] a)
+		{
+			var sas_ = a.SelectMany(SimpleExprContextArea.GetAllSimpleAreas).Select(x => new SimpleExprContextArea(x.StartPos, x.EndPos, x.debug_name)).ToList();
+			// The areas are copies, so the caller's own keep their names; the copies' names are
+			// cleared first so that the merges below join no stale names; debug_name then names
+			// the whole result.
+			sas_.ForEach(ClearDebugName);
+			// Each call merges at most one pair, and every success shrinks the list, so the loop
+			// always ends.
+			while (TryMergeAreas(sas_)) { }
+			if (sas_.Count == 1)
+			{
+				// A single merged range is returned as a plain simple area, so callers get no
+				// complex wrapper around one range.
+				var _a = sas_[0]; _a.debug_name = debug_name; return _a;
+			}
+			return new ComplexExprContextArea()
+			{
+				SubAreas = sas_.ConvertAll(ToContextArea),
+				debug_name = debug_name
+			};
+		}
+
+		/// <summary>
+		/// The default name joins the non-empty debug names of the arguments with "+".
+		/// </summary>
+		public static ExprContextArea Combine(params ExprContextArea[] a) => Combine(PABCSystem_implementation______.PABCSystem_implementation______.JoinIntoString((a).Select(GetDebugName).Where(IsNonEmptyText), "+"), a);
+
+		
+        public ComplexExprContextArea()
+        {
+            InitComplexArea();
+        }
+
+        public static void ClearDebugName(SimpleExprContextArea a)
+        {
+            SimpleExprContextArea b = a;
+            b.debug_name = "";
+        }
+
+        /// <summary>
+        /// Scans pairs from the end; after one merge it returns true at once because the indices
+        /// are no longer valid.
+        /// </summary>
+        public static bool TryMergeAreas(List<SimpleExprContextArea> a)
+        {
+            List<SimpleExprContextArea> c = a;
+            for (int d = c.Count - 2; d >= 0; d--)
+            {
+                for (int f = c.Count - 1; f > d; f--)
+                {
+                    var k = c[d];
+                    // TryCombine swaps in a new object through k, so the merged area must be
+                    // written back into c[d].
+                    if (SimpleExprContextArea.TryCombine(ref k, c[f]))
+                    {
+                        c[d] = k;
+                        c.RemoveAt(f);
+                        return true; // начать цикл новый
+                    }
+                }
+            }
+            return false;
+        }
+
+        public static ExprContextArea ToContextArea(SimpleExprContextArea a)
+        {
+            SimpleExprContextArea b = a;
+            return (b) as ExprContextArea;
+        }
+
+        public static string GetDebugName(ExprContextArea a)
+        {
+            string b="";
+            ExprContextArea c = a;
+            b = c.debug_name;
+            return b;
+        }
+
+        public static bool IsNonEmptyText(string a)
+        {
+            string b = a;
+            return b != "";
+        }
+
+    }
 }
