@@ -2,18 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using  i32 = System.Int32;
-using  R = System.Double;
-using  i8 = System.SByte;
-using  i64 = System.Int64;
-using  u64 = System.UInt64;
-using  i16 = System.Int16;
-using  u32 = System.UInt32;
-using  u8 = System.Byte;
-using  u16 = System.UInt16;
-using  R8 = System.Double;
-using  R4 = System.Single;
-
 namespace ExprParser
 {
 	/// <summary>

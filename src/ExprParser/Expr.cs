@@ -6,18 +6,6 @@ using System.Linq;
 using PABCSystem_implementation______;
 using ExprParser_impl = ExprParser_implementation______;
 
-using  i32 = System.Int32;
-using  R = System.Double;
-using  i8 = System.SByte;
-using  i64 = System.Int64;
-using  u64 = System.UInt64;
-using  i16 = System.Int16;
-using  u32 = System.UInt32;
-using  u8 = System.Byte;
-using  u16 = System.UInt16;
-using  R8 = System.Double;
-using  R4 = System.Single;
-
 namespace ExprParser
 {
 	/// <summary>
