@@ -37,12 +37,5 @@ namespace PABCSystem
 			res = d;
 			return true;
 		}
-
-		public static bool __TypeCheckAndAssignForIsMatch<T>(object o, ref T res)
-		{
-			if (!(o is T)) return false;
-			res = (T)o;
-			return true;
-		}
 	}
 }

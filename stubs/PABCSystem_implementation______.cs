@@ -16,10 +16,5 @@ namespace PABCSystem_implementation______
 		public static T2[] ConvertAll<T, T2>(T[] a, Func<T, T2> f) => Array.ConvertAll(a, new Converter<T, T2>(f));
 
 		public static char ToLower(char c) => char.ToLower(c);
-
-		/// <summary>
-		/// The pattern match's deconstruction of a plain value: res takes the value itself.
-		/// </summary>
-		public static void Deconstruct<T>(T o, ref T res) => res = o;
 	}
 }

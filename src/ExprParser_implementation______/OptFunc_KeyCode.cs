@@ -55,41 +55,32 @@ namespace ExprParser_implementation______
         public void Calc()
         {
             Object o = par[0].GetRes();
-            var o_s = "";
-            var o_c = "";
-            
-            bool ok = false;
-			if (PABCSystem.PABCSystem.__TypeCheckAndAssignForIsMatch<string>(o, ref o_s)) 
-			{
-				ok = true;
-				PABCSystem_implementation______.PABCSystem_implementation______.Deconstruct<string>(o_s, ref o_c);
-			}
-            if(! ok) throw new InvalidFuncParamTypesException(this,name,0,typeof(String),o != null ? o.GetType() : null);
+            if(!(o is string key)) throw new InvalidFuncParamTypesException(this,name,0,typeof(String),o != null ? o.GetType() : null);
             // Letters and digits use their own character codes, lowercase letters are shifted to
             // uppercase, so "a" gives 65 like "A"; other single characters come from the language
             // table.
-            if(o_c.Length==1)
+            if(key.Length==1)
             {
-				var ch = o_c[0];
+				var ch = key[0];
 				// A..Z
 				if(ch >= 'A' && ch <= 'Z')
-					res=(uint)o_c[0];
+					res=ch;
 				// 0..9
 				else if(ch >= '0' && ch <= '9')
-					res=(uint)o_c[0];
+					res=ch;
 				// a..z, to upper
 				else if(ch >= 'a' && ch <= 'z')
-					res=(uint)(o_c[0]-32);
-				else if(lang_spec_keys.TryGetValue(PABCSystem_implementation______.PABCSystem_implementation______.ToLower(o_c[0]), out var code))
+					res=ch-32;
+				else if(lang_spec_keys.TryGetValue(PABCSystem_implementation______.PABCSystem_implementation______.ToLower(ch), out var code))
 					res=code;
 				else
-					throw new UndefinedKeyNameException(this,o_c);
+					throw new UndefinedKeyNameException(this,key);
             }
             else
             {
             	// A name absent from the table throws UndefinedKeyNameException.
-            	if(named_keys.TryGetValue(o_c.ToLower(), out var code)) res=code;
-            	else throw new UndefinedKeyNameException(this,o_c);
+            	if(named_keys.TryGetValue(key.ToLower(), out var code)) res=code;
+            	else throw new UndefinedKeyNameException(this,key);
             }
         }
         
