@@ -23,7 +23,7 @@ namespace ExprParser
 		{
             InitCompilingExtraInfo();
             this.Sender = Sender;
-			foreach (var a in d.ToList())
+			foreach (var a in d)
 				ExtraInfo.Add(a.Key, a.Value);
 		}
 

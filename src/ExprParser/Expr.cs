@@ -321,10 +321,9 @@ namespace ExprParser
             InitFuncExpr();
         }
 
-        protected internal Expr ParseArgument(string a)
+        protected internal Expr ParseArgument(string text)
         {
-            string b = a;
-            return Expr.FromString(b);
+            return Expr.FromString(text);
         }
 
     }

@@ -45,15 +45,15 @@ namespace ExprParser
         {
             // The -1/+1 widening also merges adjacent ranges: 3..5 and 6..8 combine into 3..8,
             // while 3..5 and 7..8 stay apart.
-            var a = (a1.StartPos >= a2.StartPos - 1 && a1.StartPos <= a2.EndPos + 1)
+            var touching = (a1.StartPos >= a2.StartPos - 1 && a1.StartPos <= a2.EndPos + 1)
                 || (a1.EndPos >= a2.StartPos - 1 && a1.EndPos <= a2.EndPos + 1)
                 || (a2.StartPos >= a1.StartPos - 1 && a2.StartPos <= a1.EndPos + 1);
-            if (a)
+            if (touching)
 			{
                 // Only non-empty names are joined, so "a" and "" give "a" and not "a+".
                 a1 = new SimpleExprContextArea(PABCSystem.PABCSystem.Min(a1.StartPos, a2.StartPos), PABCSystem.PABCSystem.Max(a1.EndPos, a2.EndPos), PABCSystem_implementation______.PABCSystem_implementation______.JoinIntoString(new string[2] { a1.debug_name, a2.debug_name }.Where(IsNonEmptyName), "+"));
 			}
-			return a;
+			return touching;
         }
 
         public  SimpleExprContextArea(int p1, int p2, string debug_name = "")
@@ -75,20 +75,18 @@ namespace ExprParser
         /// Same result as GetAllSimpleAreas, but a simple area is returned directly without calling
         /// GetSubAreas.
         /// </summary>
-        protected internal static IEnumerable<SimpleExprContextArea> CollectSimpleAreas(ExprContextArea a)
+        protected internal static IEnumerable<SimpleExprContextArea> CollectSimpleAreas(ExprContextArea area)
         {
-            ExprContextArea b = a;
-            if ((b) is SimpleExprContextArea)
+            if (area is SimpleExprContextArea)
             {
-                return new ExprContextArea[] { b }.Cast<SimpleExprContextArea>();
+                return new ExprContextArea[] { area }.Cast<SimpleExprContextArea>();
             }
-            else return GetAllSimpleAreas(b);
+            else return GetAllSimpleAreas(area);
         }
 
-        protected internal static bool IsNonEmptyName(string a)
+        protected internal static bool IsNonEmptyName(string name)
         {
-            string b = a;
-            return b != "";
+            return name != "";
         }
 
     }
@@ -112,23 +110,23 @@ namespace ExprParser
 		/// </summary>
 		public static ExprContextArea Combine(string debug_name, params ExprContextArea[] a)
 		{
-			var sas_ = a.SelectMany(SimpleExprContextArea.GetAllSimpleAreas).Select(x => new SimpleExprContextArea(x.StartPos, x.EndPos, x.debug_name)).ToList();
+			var simple_areas = a.SelectMany(SimpleExprContextArea.GetAllSimpleAreas).Select(x => new SimpleExprContextArea(x.StartPos, x.EndPos, x.debug_name)).ToList();
 			// The areas are copies, so the caller's own keep their names; the copies' names are
 			// cleared first so that the merges below join no stale names; debug_name then names
 			// the whole result.
-			sas_.ForEach(ClearDebugName);
+			simple_areas.ForEach(ClearDebugName);
 			// Each call merges at most one pair, and every success shrinks the list, so the loop
 			// always ends.
-			while (TryMergeAreas(sas_)) { }
-			if (sas_.Count == 1)
+			while (TryMergeAreas(simple_areas)) { }
+			if (simple_areas.Count == 1)
 			{
 				// A single merged range is returned as a plain simple area, so callers get no
 				// complex wrapper around one range.
-				var _a = sas_[0]; _a.debug_name = debug_name; return _a;
+				var area = simple_areas[0]; area.debug_name = debug_name; return area;
 			}
 			return new ComplexExprContextArea()
 			{
-				SubAreas = sas_.ConvertAll(ToContextArea),
+				SubAreas = simple_areas.ConvertAll(ToContextArea),
 				debug_name = debug_name
 			};
 		}
@@ -144,30 +142,28 @@ namespace ExprParser
             InitComplexArea();
         }
 
-        public static void ClearDebugName(SimpleExprContextArea a)
+        public static void ClearDebugName(SimpleExprContextArea area)
         {
-            SimpleExprContextArea b = a;
-            b.debug_name = "";
+            area.debug_name = "";
         }
 
         /// <summary>
         /// Scans pairs from the end; after one merge it returns true at once because the indices
         /// are no longer valid.
         /// </summary>
-        public static bool TryMergeAreas(List<SimpleExprContextArea> a)
+        public static bool TryMergeAreas(List<SimpleExprContextArea> areas)
         {
-            List<SimpleExprContextArea> c = a;
-            for (int d = c.Count - 2; d >= 0; d--)
+            for (int i = areas.Count - 2; i >= 0; i--)
             {
-                for (int f = c.Count - 1; f > d; f--)
+                for (int j = areas.Count - 1; j > i; j--)
                 {
-                    var k = c[d];
-                    // TryCombine swaps in a new object through k, so the merged area must be
-                    // written back into c[d].
-                    if (SimpleExprContextArea.TryCombine(ref k, c[f]))
+                    var merged = areas[i];
+                    // TryCombine swaps in a new object through merged, so the merged area must be
+                    // written back into areas[i].
+                    if (SimpleExprContextArea.TryCombine(ref merged, areas[j]))
                     {
-                        c[d] = k;
-                        c.RemoveAt(f);
+                        areas[i] = merged;
+                        areas.RemoveAt(j);
                         return true; // начать цикл новый
                     }
                 }
@@ -175,24 +171,19 @@ namespace ExprParser
             return false;
         }
 
-        public static ExprContextArea ToContextArea(SimpleExprContextArea a)
+        public static ExprContextArea ToContextArea(SimpleExprContextArea area)
         {
-            SimpleExprContextArea b = a;
-            return (b) as ExprContextArea;
+            return area;
         }
 
-        public static string GetDebugName(ExprContextArea a)
+        public static string GetDebugName(ExprContextArea area)
         {
-            string b="";
-            ExprContextArea c = a;
-            b = c.debug_name;
-            return b;
+            return area.debug_name;
         }
 
-        public static bool IsNonEmptyText(string a)
+        public static bool IsNonEmptyText(string text)
         {
-            string b = a;
-            return b != "";
+            return text != "";
         }
 
     }

@@ -9,9 +9,8 @@ public class CoordTracker
   public ExprCoord curr;
   public void ResetCurrent() => curr.Reset();
 
-  public void AddCoord(ArithOp a)
+  public void AddCoord(ArithOp op)
   {
-    ArithOp b = a;
     // Closes the current range one before the counter, then opens the next range at the
     // incremented counter, so the separator position itself belongs to neither range; with Value 4
     // the stored range ends at 3 and the new one starts at 5.
@@ -21,7 +20,7 @@ public class CoordTracker
     curr.FirstIndex = Counter.Value;
     // The operator stored is the one that opens the new range, not the one closing the stored
     // range.
-    curr.Op = b;
+    curr.Op = op;
   }
 
   public CoordTracker()

@@ -34,7 +34,7 @@ namespace ExprParser_implementation______
 		public static string[] SplitTopLevel(string text, int first, int last, string sep)
 		{
 			var parts = new List<string>();
-			var checker = new MatchChecker { self_copy = text, Context = new MatchContext { Pattern = new StringBox(sep) } };
+			var checker = new MatchChecker { source = text, Context = new MatchContext { Pattern = new StringBox(sep) } };
 			int start = first;
 			for (int i = first; i <= last; i++)
 			{

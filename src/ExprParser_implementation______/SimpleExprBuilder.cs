@@ -21,12 +21,9 @@ namespace ExprParser_implementation______
   /// Pairs the coordinate's operator with the expression parsed from text over that coordinate's
   /// range.
   /// </summary>
-  public System.Tuple<ArithOp, ExprParser.Expr> BuildSimpleExpr(ExprCoord a)
+  public System.Tuple<ArithOp, ExprParser.Expr> BuildSimpleExpr(ExprCoord coord)
   {
-    ExprCoord b = default(ExprCoord);
-    b.Reset();
-    b = a;
-    return System.Tuple.Create<ArithOp, ExprParser.Expr>(b.Op, ExprParser_implementation______.GetSimpleExpr(this.text, b));
+    return System.Tuple.Create(coord.Op, ExprParser_implementation______.GetSimpleExpr(this.text, coord));
   }
   
   protected internal SimpleExprBuilder()

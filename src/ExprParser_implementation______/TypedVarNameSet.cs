@@ -24,28 +24,24 @@ namespace ExprParser_implementation______
     this.NumVarNames = _nvn;
   }
 
-  public bool HasStringVar(string a)
+  public bool HasStringVar(string name)
   {
-    string b = a;
-    return this.StringVarNames.Contains(b);
+    return this.StringVarNames.Contains(name);
   }
 
-  public bool HasObjVar(string a)
+  public bool HasObjVar(string name)
   {
-    string b = a;
-    return this.ObjVarNames.Contains(b);
+    return this.ObjVarNames.Contains(name);
   }
 
-  public bool IsObjVarName(string a)
+  public bool IsObjVarName(string name)
   {
-    string b = a;
-    return this.ObjVarNames.Contains(b);
+    return this.ObjVarNames.Contains(name);
   }
 
-  public bool HasNumVar(string a)
+  public bool HasNumVar(string name)
   {
-    string b = a;
-    return this.NumVarNames.Contains(b);
+    return this.NumVarNames.Contains(name);
   }
 
   protected internal TypedVarNameSet()

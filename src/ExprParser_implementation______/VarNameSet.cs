@@ -22,16 +22,14 @@ namespace ExprParser_implementation______
     this.NumVarNames = _nvn;
   }
 
-  public bool HasStringVar(string a)
+  public bool HasStringVar(string name)
   {
-    string b = a;
-    return this.StringVarNames.Contains(b);
+    return this.StringVarNames.Contains(name);
   }
 
-  public bool HasNumVar(string a)
+  public bool HasNumVar(string name)
   {
-    string b = a;
-    return this.NumVarNames.Contains(b);
+    return this.NumVarNames.Contains(name);
   }
 
   protected internal VarNameSet()
