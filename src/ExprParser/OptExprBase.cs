@@ -63,7 +63,7 @@ namespace ExprParser
 				return o;
 			});
 			if (!literals) return e;
-			ChangeOp(e.GetCalc())();
+			JoinSteps(e.GetCalc())();
 			var r = e.GetRes();
 			if (r is double) return new OptNLiteralExpr((double)r);
 			if (r is string) return new OptSLiteralExpr((string)r);
@@ -88,7 +88,7 @@ namespace ExprParser
 		/// <summary>
 		/// One step that runs the given steps in order.
 		/// </summary>
-		public static Action ChangeOp(IEnumerable<Action> steps)
+		public static Action JoinSteps(IEnumerable<Action> steps)
 		{
 			var a = steps.ToArray();
 			return () =>

@@ -170,7 +170,7 @@ namespace ExprParser
 		protected void SetMainCalc(OptExprBase Main)
 		{
 			SetMain(Main);
-			MainCalc = OptExprBase.ChangeOp(Main.GetCalc());
+			MainCalc = OptExprBase.JoinSteps(Main.GetCalc());
 		}
 	}
 }

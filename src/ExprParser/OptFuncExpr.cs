@@ -19,7 +19,7 @@ namespace ExprParser
 
 		public void CheckParamsBase() => CheckFuncParams(this, name, par, GetTps());
 
-		public override IEnumerable<Action> GetCalc() => par.Select(p => ChangeOp(p.GetCalc()));
+		public override IEnumerable<Action> GetCalc() => par.Select(p => JoinSteps(p.GetCalc()));
 
 		public override IOptExpr Optimize() => OptimizeChildren();
 
@@ -57,7 +57,7 @@ namespace ExprParser
 
 		public void CheckParamsBase() => CheckFuncParams(this, name, par, GetTps());
 
-		public override IEnumerable<Action> GetCalc() => par.Select(p => ChangeOp(p.GetCalc()));
+		public override IEnumerable<Action> GetCalc() => par.Select(p => JoinSteps(p.GetCalc()));
 
 		public override IOptExpr Optimize() => OptimizeChildren();
 

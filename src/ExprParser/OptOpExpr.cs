@@ -23,7 +23,7 @@ namespace ExprParser
 
 		public abstract void Calc();
 
-		public override IEnumerable<Action> GetCalc() => Positive.Concat(Negative).Select(p => ChangeOp(p.GetCalc())).Append(Calc);
+		public override IEnumerable<Action> GetCalc() => Positive.Concat(Negative).Select(p => JoinSteps(p.GetCalc())).Append(Calc);
 
 		public override IOptExpr Optimize() => OptimizeChildren();
 
@@ -108,7 +108,7 @@ namespace ExprParser
 			res = Positive.Skip(1).Aggregate(ObjToNumUnsafe(Positive[0].GetRes()), (a, p) => Math.Pow(a, ObjToNumUnsafe(p.GetRes())));
 		}
 
-		public override IEnumerable<Action> GetCalc() => Positive.Select(p => ChangeOp(p.GetCalc())).Append(Calc);
+		public override IEnumerable<Action> GetCalc() => Positive.Select(p => JoinSteps(p.GetCalc())).Append(Calc);
 
 		public override IOptExpr Optimize() => OptimizeChildren();
 

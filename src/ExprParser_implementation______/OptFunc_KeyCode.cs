@@ -92,7 +92,7 @@ namespace ExprParser_implementation______
         /// <summary>Coroutine variant</summary>
         public override IEnumerable<Action> GetCalc()
         {
-            yield return ChangeOp(par[0].GetCalc());
+            yield return JoinSteps(par[0].GetCalc());
             yield return Calc;
         }
         

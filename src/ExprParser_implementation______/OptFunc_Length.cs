@@ -40,7 +40,7 @@ namespace ExprParser_implementation______
         {
 		    // The argument's own steps are yielded first so its result is ready when Calc reads
 		    // it.
-		    yield return ChangeOp(par[0].GetCalc());
+		    yield return JoinSteps(par[0].GetCalc());
 		    yield return Calc;
         }
         

@@ -8,7 +8,7 @@ namespace ExprParser.Tests
 	{
 		internal static object Run(OptExprBase e)
 		{
-			OptExprBase.ChangeOp(e.GetCalc())();
+			OptExprBase.JoinSteps(e.GetCalc())();
 			return e.GetRes();
 		}
 
